@@ -1,0 +1,5 @@
+public enum BonusRoundTasks
+{
+    FREE_SPINS,
+    BONUS
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+public class PhantomArrayList<T> : List<T>
+{
+    public int Size()
+    {
+        return Count;
+    }
+}

@@ -1,0 +1,4 @@
+public enum SlotTypes
+{
+    UNITY_5X3
+}

@@ -1,0 +1,5 @@
+public enum WinningLineTypes
+{
+    SYMBOLS_LINE,
+    SPECIFIC_SYMBOLS
+}
