@@ -3011,21 +3011,22 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
         m_iCurrentAliceRow = UnityEngine.Random.Range(0, 3);
         m_iCurrentAliceReel = UnityEngine.Random.Range(0, 5);
 
+        // The cells follow the size the wild carries over: size 2 takes the whole reel.
         for (int r = 0; r < 5; ++r)
         {
             for (int c = 0; c < 3; ++c)
             {
-                m_bSymbolHasTurnedWild[r, c] = false;
+                m_bSymbolHasTurnedWild[r, c] = (m_iAliceWildSize == 2 && r == m_iCurrentAliceReel);
             }
         }
 
         m_bSymbolHasTurnedWild[m_iCurrentAliceReel, m_iCurrentAliceRow] = true;
 
-        if (m_iCurrentAliceRow == 0 || m_iCurrentAliceRow == 2)
+        if (m_iAliceWildSize == 1 && (m_iCurrentAliceRow == 0 || m_iCurrentAliceRow == 2))
         {
             m_bSymbolHasTurnedWild[m_iCurrentAliceReel, 1] = true;
         }
-        else if (m_iCurrentAliceRow == 1)
+        else if (m_iAliceWildSize == 1 && m_iCurrentAliceRow == 1)
         {
             m_bSymbolHasTurnedWild[m_iCurrentAliceReel, 2] = true;
         }

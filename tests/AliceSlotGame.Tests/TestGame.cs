@@ -42,6 +42,10 @@ public class TestGame : AliceSlotGame
     public int BonusTotal { get { return totalBonusCreditsWon; } }
     public int WildSize { get { return m_iAliceWildSize; } set { m_iAliceWildSize = value; } }
     public bool[,] WildCells { get { return m_bSymbolHasTurnedWild; } }
+    public int WildCellCount { get { return m_bSymbolHasTurnedWild.Cast<bool>().Count(c => c); } }
+    public int WildReel { get { return m_iCurrentAliceReel; } }
+    public PhantomSprite WildOverlay { get { return pSpriteAliceWildOverlay; } }
+    public void PlaceWild(int reel, int row, int size) { m_iCurrentAliceReel = reel; m_iCurrentAliceRow = row; m_iAliceWildSize = size; }
     public PhantomArrayList<WinningLine> WinningLines { get { return currentWinningLines; } }
     public SlotReel Reel(int reel) { return slotReels[reel]; }
     public void SetStops(params int[] stops) { for( int r = 0; r < 5; ++r ) slotReels[r].SetReelPosition(stops[r]); }
@@ -64,6 +68,7 @@ public static class Play
     public static TestGame Start(out GameHost host)
     {
         Recorder.soundsStarted.Clear();
+        Recorder.sources.Clear();
         host = GameHost.Load<TestGame>();
         return (TestGame)host.Game;
     }
