@@ -617,6 +617,7 @@ public class PhantomFiveReelSlotGame : MonoBehaviour
 
         m_iCurrentBonusID = m_pCurrentBonus.iUniqueID;
         m_fBonusTaskTime = fNow;
+        m_bBonusTaskDone = false;
         PlaySound(GetTriggeredFeatureSoundFilename(m_pCurrentBonus.line.GetFirstWinningSymbol()));
 
         if( m_pCurrentBonus.bNeedsToShowPaylineInfo )
@@ -632,7 +633,6 @@ public class PhantomFiveReelSlotGame : MonoBehaviour
     protected void BeginBonusTask(float fNow)
     {
         m_fBonusTaskTime = fNow;
-        m_bBonusTaskDone = false;
 
         if( m_pCurrentBonus.eTaskType == BonusRoundTasks.FREE_SPINS )
         {

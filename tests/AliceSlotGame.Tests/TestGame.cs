@@ -40,6 +40,10 @@ public class TestGame : AliceSlotGame
     public int FreeSpinsLeft { get { return m_iFreeSpinsRemaining; } }
     public AliceStates SubState { get { return m_eSubGameState; } }
     public int BonusTotal { get { return totalBonusCreditsWon; } }
+    public int SelectedBox { get { return m_iSelectedBox; } }
+    public bool BoxPicked(int box) { return m_bHasBoxBeenSelected[box]; }
+    public PhantomPoint BoxMid(int box) { return bonusBoxesSprite[box, 0].GetMidPosition(); }
+    public PhantomPoint JarMid(int jar) { return rJamJarRects[jar].Center(); }
     public int WildSize { get { return m_iAliceWildSize; } set { m_iAliceWildSize = value; } }
     public bool[,] WildCells { get { return m_bSymbolHasTurnedWild; } }
     public int WildCellCount { get { return m_bSymbolHasTurnedWild.Cast<bool>().Count(c => c); } }
@@ -93,6 +97,11 @@ public static class Play
             Assert.True(ms < maxMS, "the game did not get there in time");
             host.Frame();
         }
+    }
+
+    public static void Click(GameHost host, PhantomPoint point)
+    {
+        host.Click(point.x * 800.0f, point.y * 600.0f);
     }
 
     public static List<Drawn> Drawn(string name)
