@@ -34,7 +34,7 @@ public class BaseGameTests
     }
 
     [Fact]
-    public void ScattersPayAnywhereTimesTheBetAndANoWinSpinShowsEncouragement()
+    public void ScattersPayAnywhereButMakeNoLineAndANoWinSpinShowsEncouragement()
     {
         TestGame game = Play.Start(out GameHost host);
 
@@ -51,6 +51,11 @@ public class BaseGameTests
         Assert.Equal(10000 - 250 + 625, game.Credits);
         string[] encouragements = { "Good Luck", "Alice", "Through the Looking Glass", "I am late!", "Tea Party", "Jam The Queen" };
         Assert.Contains(Recorder.frame, d => d.kind == "label" && encouragements.Contains(d.text));
+
+        // Scatter, wild, scatter on line 9 is no line: the wild does not stand in for scatters.
+        Play.Spin(host, game, new[] { 11, 37, 12, 0, 0 });
+        Assert.Equal(new[] { 22 }, game.WinningLines.Select(l => l.paylineIndex));
+        Assert.Equal(300, game.SpinWin);
     }
 
     [Fact]

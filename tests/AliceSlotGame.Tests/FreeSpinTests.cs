@@ -48,8 +48,11 @@ public class FreeSpinTests
     [Fact]
     public void FreeSpinsAreAwardedByTheCountOfFreeSpinSymbols()
     {
-        int[][] stops = { new[] { 24, 38, 36, 63, 50 }, ThreeFreeSpinSymbols, new[] { 55, 8, 23, 27, 4 }, new[] { 23, 6, 27, 46, 2 } };
+        // The three-symbol spin also pays three Duchesses on line 11: the award comes after
+        // the payout, so that win is worked out on the spin's own reels.
+        int[][] stops = { new[] { 24, 38, 36, 63, 50 }, new[] { 29, 34, 10, 8, 3 }, new[] { 55, 8, 23, 27, 4 }, new[] { 23, 6, 27, 46, 2 } };
         int[] awarded = { 0, 7, 15, 30 };
+        int[] won = { 0, 50, 0, 0 };
 
         for( int i = 0; i < stops.Length; ++i )
         {
@@ -57,6 +60,7 @@ public class FreeSpinTests
             Play.Spin(host, game, stops[i]);
             Assert.Equal(awarded[i] > 0, game.DoingFreeSpins);
             Assert.Equal(awarded[i], game.FreeSpinsLeft);
+            Assert.Equal(won[i], game.SpinWin);
         }
     }
 
