@@ -511,7 +511,6 @@ public class PhantomFiveReelSlotGame : MonoBehaviour
     public virtual void ResetSpinBasedVariables()
     {
         currentWinningLines.Clear();
-        m_iShownWinningLine = 0;
         m_i64SpinWin = 0;
         m_nBonusTriggerSoundsPlayed = 0;
         m_bNeedToPlayWinningWildSound = false;
@@ -794,9 +793,11 @@ public class PhantomFiveReelSlotGame : MonoBehaviour
             }
 
             // A leading run of wilds pays as wilds when that pays more.
-            if( GetSymbolPay(wild, wildCount) > symbolPay )
+            int wildPay = GetSymbolPay(wild, wildCount);
+
+            if( wildPay > symbolPay )
             {
-                symbolPay = GetSymbolPay(wild, wildCount);
+                symbolPay = wildPay;
                 count = wildCount;
             }
 

@@ -115,8 +115,9 @@ public static class Play
     public static void AssertSymbolDrawn(int reel, int row, int symbol)
     {
         int tile = StaticTiles[symbol];
-        Drawn drawn = Drawn("GfxSymbolsStatic").Single(d => System.Math.Abs(d.position.x - (0.08f + 0.168f * reel) * 800) < 0.5f
-                                                                 && System.Math.Abs(d.position.y - (0.02f + 0.28444445f * (row - 1)) * 600) < 0.5f);
+        PhantomPoint mid = SlotUtilityFunctions.GetSymbolMidPosition(reel, row, SlotTypes.UNITY_5X3);
+        Drawn drawn = Drawn("GfxSymbolsStatic").Single(d => System.Math.Abs(d.position.x + d.position.width / 2 - mid.x * 800) < 0.5f
+                                                         && System.Math.Abs(d.position.y + d.position.height / 2 - mid.y * 600) < 0.5f);
         Assert.Equal((1 + tile % 8 * 127) / 1024.0f, drawn.texCoords.x, 4);
         Assert.Equal(1.0f - (1 + tile / 8 * 127 + 126) / 256.0f, drawn.texCoords.y, 4);
     }
