@@ -81,9 +81,9 @@ public class FreeSpinTests
         Assert.Equal(new[] { 8, 12 }, game.WinningLines.Select(l => l.paylineIndex));
         Assert.Equal(50 + 300, game.GetTotalWinAmount());
 
-        // Moving keeps the size: the whole reel, one cell, or the anchor and its neighbour.
-        int[] cells = { 1, 2, 3 };
-        for( int size = 0; size <= 2; ++size )
+        // Moving keeps the size: one cell, or the anchor and its neighbour.
+        int[] cells = { 1, 2 };
+        for( int size = 0; size <= 1; ++size )
         {
             game.PlaceWild(0, 0, size);
             game.MoveAliceWild();
@@ -130,6 +130,14 @@ public class FreeSpinTests
         long paid = game.GetTotalWinAmount();
         game.Evaluate();
         Assert.Equal(paid, game.GetTotalWinAmount());
+
+        // The next free spin moves the wild at its grown size: the whole of its new reel.
+        game.nextStops.Enqueue(new[] { 1, 1, 1, 1, 1 });
+        Play.RunUntil(host, () => game.FreeSpinsLeft == 5 && game.Idle && game.WildOverlay.ActionsComplete());
+        Assert.Equal(2, game.WildSize);
+        Assert.Equal(3, game.WildCellCount);
+        Assert.All(Enumerable.Range(1, 3), row => Assert.Equal(AliceSlotGame.ALICE_SYMBOL_WILD, game.GetSymbolImageIndex(game.WildReel, row)));
+        Assert.Equal(game.GetAliceMidPoint(game.WildReel, 0, 2).y, game.WildOverlay.GetMidPosition().y, 4);
     }
 
     [Fact]
