@@ -563,9 +563,9 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
         // -- Bonus Textures --
         
-        bonusBackgroundTexture = new PhantomTexture(GfxBonusAssets2, 1.0f, 1.0f, new PhantomRect( (2.0f/(float)1024), (2.0f/(float)1024), (800.0f/(float)1024), (600.0f/(float)1024) ) );
-        bonusQueenBackgroundTexture = new PhantomTexture(GfxBonusAssets3, 1.0f, 1.0f, new PhantomRect( (2.0f/(float)1024), (2.0f/(float)1024), (800.0f/(float)1024), (600.0f/(float)1024) ) );
-        bonusQueenBackground2Texture = new PhantomTexture(GfxBonusAssets4, 1.0f, 1.0f, new PhantomRect( (2.0f/(float)1024), (2.0f/(float)1024), (800.0f/(float)1024), (600.0f/(float)1024) ) );
+        bonusBackgroundTexture = new PhantomTexture(GfxBonusAssets2, 1.0f, 1.0f, new PhantomRect( (2.0f/1024), (2.0f/1024), (800.0f/1024), (600.0f/1024) ) );
+        bonusQueenBackgroundTexture = new PhantomTexture(GfxBonusAssets3, 1.0f, 1.0f, new PhantomRect( (2.0f/1024), (2.0f/1024), (800.0f/1024), (600.0f/1024) ) );
+        bonusQueenBackground2Texture = new PhantomTexture(GfxBonusAssets4, 1.0f, 1.0f, new PhantomRect( (2.0f/1024), (2.0f/1024), (800.0f/1024), (600.0f/1024) ) );
         
         bonusQueenBackgroundSprite = new PhantomSprite(bonusQueenBackgroundTexture);
         bonusQueenBackgroundSprite.SetMidPosition(0.5f, 0.5f);
@@ -573,11 +573,11 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
         bonusQueenBackground2Sprite = new PhantomSprite(bonusQueenBackground2Texture);
         bonusQueenBackground2Sprite.SetMidPosition(0.5f, 0.5f);
 
-        bonusAdvanceTexture[0] = new PhantomTexture(GfxBonusAssets1, 40.0f/(float)1024, 35.0f/(float)768, new PhantomRect( 600.0f/(float)1024, 865.0f/(float)1024, 40.0f/(float)1024, 35.0f/(float)1024 ));
-        bonusAdvanceTexture[1] = new PhantomTexture(GfxBonusAssets1, 40.0f/(float)1024, 35.0f/(float)768, new PhantomRect( 558.0f/(float)1024, 865.0f/(float)1024, 40.0f/(float)1024, 35.0f/(float)1024 ));
-        bonusAdvanceTexture[2] = new PhantomTexture(GfxBonusAssets1, 40.0f/(float)1024, 35.0f/(float)768, new PhantomRect( 642.0f/(float)1024, 865.0f/(float)1024, 40.0f/(float)1024, 35.0f/(float)1024 ));
-        bonusAdvanceTexture[3] = new PhantomTexture(GfxBonusAssets1, 40.0f/(float)1024, 35.0f/(float)768, new PhantomRect( 684.0f/(float)1024, 865.0f/(float)1024, 40.0f/(float)1024, 35.0f/(float)1024 ));
-        bonusAdvanceTexture[4] = new PhantomTexture(GfxBonusAssets1, 40.0f/(float)1024, 35.0f/(float)768, new PhantomRect( 726.0f/(float)1024, 865.0f/(float)1024, 40.0f/(float)1024, 35.0f/(float)1024 ));        
+        bonusAdvanceTexture[0] = new PhantomTexture(GfxBonusAssets1, 40.0f/1024, 35.0f/768, new PhantomRect( 600.0f/1024, 865.0f/1024, 40.0f/1024, 35.0f/1024 ));
+        bonusAdvanceTexture[1] = new PhantomTexture(GfxBonusAssets1, 40.0f/1024, 35.0f/768, new PhantomRect( 558.0f/1024, 865.0f/1024, 40.0f/1024, 35.0f/1024 ));
+        bonusAdvanceTexture[2] = new PhantomTexture(GfxBonusAssets1, 40.0f/1024, 35.0f/768, new PhantomRect( 642.0f/1024, 865.0f/1024, 40.0f/1024, 35.0f/1024 ));
+        bonusAdvanceTexture[3] = new PhantomTexture(GfxBonusAssets1, 40.0f/1024, 35.0f/768, new PhantomRect( 684.0f/1024, 865.0f/1024, 40.0f/1024, 35.0f/1024 ));
+        bonusAdvanceTexture[4] = new PhantomTexture(GfxBonusAssets1, 40.0f/1024, 35.0f/768, new PhantomRect( 726.0f/1024, 865.0f/1024, 40.0f/1024, 35.0f/1024 ));        
         
         bonusAdvanceSprite[0] = new PhantomSprite(bonusAdvanceTexture[0]);
         bonusAdvanceSprite[1] = new PhantomSprite(bonusAdvanceTexture[1]);
@@ -591,13 +591,13 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
         bonusAdvanceSprite[3].SetMidPosition(0.56f, 0.32666665f);
         bonusAdvanceSprite[4].SetMidPosition(0.56f, 0.32666665f);
 
-        bonusPointerTexture = new PhantomTexture(GfxBonusAssets1, 55.0f/(float)1024, 99.0f/(float)768, new PhantomRect( 862.0f/(float)1024, 586.0f/(float)1024, 55.0f/(float)1024, 99.0f/(float)1024 ));
-        bonusPrizeDrinkMeTexture = new PhantomTexture(GfxBonusAssets1, 100.0f/(float)1024, 125.0f/(float)768, new PhantomRect( 581.0f/(float)1024, 294.0f/(float)1024, 100.0f/(float)1024, 125.0f/(float)1024 ));        
-        bonusPrizeEatMeTexture = new PhantomTexture(GfxBonusAssets1, 100.0f/(float)1024, 125.0f/(float)768, new PhantomRect( 683.0f/(float)1024, 294.0f/(float)1024, 100.0f/(float)1024, 125.0f/(float)1024 ));        
-        bonusPrizeBannerTexture = new PhantomTexture(GfxBonusAssets1, 346.0f/(float)1024, 101.0f/(float)768, new PhantomRect( 425.0f/(float)1024, 586.0f/(float)1024, 346.0f/(float)1024, 101.0f/(float)1024 ));
-        bonusProgressBarTexture = new PhantomTexture(GfxBonusAssets1, 526.0f/(float)800, 65.0f/(float)600, new PhantomRect( 2.0f/(float)1024, 798.0f/(float)1024, 526.0f/(float)1024, 65.0f/(float)1024 ));
-        bonusProgressBar2Texture = new PhantomTexture(GfxBonusAssets1, 526.0f/(float)1024, 65.0f/(float)768, new PhantomRect( 2.0f/(float)1024, 865.0f/(float)1024, 526.0f/(float)1024, 65.0f/(float)1024 ));
-        bonusQueenMarkerTexture = new PhantomTexture(GfxBonusAssets1, 26.0f/(float)1024, 43.0f/(float)768, new PhantomRect( 530.0f/(float)1024, 865.0f/(float)1024, 26.0f/(float)1024, 43.0f/(float)1024 ));
+        bonusPointerTexture = new PhantomTexture(GfxBonusAssets1, 55.0f/1024, 99.0f/768, new PhantomRect( 862.0f/1024, 586.0f/1024, 55.0f/1024, 99.0f/1024 ));
+        bonusPrizeDrinkMeTexture = new PhantomTexture(GfxBonusAssets1, 100.0f/1024, 125.0f/768, new PhantomRect( 581.0f/1024, 294.0f/1024, 100.0f/1024, 125.0f/1024 ));        
+        bonusPrizeEatMeTexture = new PhantomTexture(GfxBonusAssets1, 100.0f/1024, 125.0f/768, new PhantomRect( 683.0f/1024, 294.0f/1024, 100.0f/1024, 125.0f/1024 ));        
+        bonusPrizeBannerTexture = new PhantomTexture(GfxBonusAssets1, 346.0f/1024, 101.0f/768, new PhantomRect( 425.0f/1024, 586.0f/1024, 346.0f/1024, 101.0f/1024 ));
+        bonusProgressBarTexture = new PhantomTexture(GfxBonusAssets1, 526.0f/800, 65.0f/600, new PhantomRect( 2.0f/1024, 798.0f/1024, 526.0f/1024, 65.0f/1024 ));
+        bonusProgressBar2Texture = new PhantomTexture(GfxBonusAssets1, 526.0f/1024, 65.0f/768, new PhantomRect( 2.0f/1024, 865.0f/1024, 526.0f/1024, 65.0f/1024 ));
+        bonusQueenMarkerTexture = new PhantomTexture(GfxBonusAssets1, 26.0f/1024, 43.0f/768, new PhantomRect( 530.0f/1024, 865.0f/1024, 26.0f/1024, 43.0f/1024 ));
 
         bonusPointerSprite = new PhantomSprite(bonusPointerTexture);
         bonusPrizeDrinkMeSprite = new PhantomSprite(bonusPrizeDrinkMeTexture);
@@ -606,7 +606,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
         bonusQueenMarkerSprite = new PhantomSprite(bonusQueenMarkerTexture);
         bonusProgressBar2Sprite = new PhantomSprite(bonusProgressBar2Texture);
         
-        bonusPrizeBannerSprite.SetMidPosition( 227.0f/(float)800 + bonusPrizeBannerTexture.GetWidth()/2, 141.0f/(float)600+bonusPrizeBannerTexture.GetHeight()/2 );                
+        bonusPrizeBannerSprite.SetMidPosition( 227.0f/800 + bonusPrizeBannerTexture.GetWidth()/2, 141.0f/600+bonusPrizeBannerTexture.GetHeight()/2 );                
         
         // Box Textures
 
@@ -2123,27 +2123,27 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                         dwTimeDelta = (PhantomUtil.PhantomGetTimeMS() - lastUpdateTime);
                         fadeAmount = Mathf.Min(Mathf.Max(0, dwTimeDelta/4.0f), 255);
                 
-                        bonusJamJarsSprite[j,1].SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                        bonusJamJarsSprite[j,1].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                         bonusJamJarsSprite[j,1].Draw();
 
                         if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_CREDITS )
                         {
-                            bonusJamJarsSprite[j,2].SetFadeLevel( ((float)fadeAmount)/255.0f );
+                            bonusJamJarsSprite[j,2].SetFadeLevel( fadeAmount/255.0f );
                             bonusJamJarsSprite[j,2].Draw();
 
                             pTextJamJarPrizeValues[j,1].SetText((ALICE_JAM_CREDITS_PRIZE_MULTIPLIER*(m_iPaylinesBetCount*m_iBetPerLine)).ToString());
-                            pTextJamJarPrizeValues[j,1].SetFadeLevel( ((float)fadeAmount)/255.0f );
+                            pTextJamJarPrizeValues[j,1].SetFadeLevel( fadeAmount/255.0f );
                             pTextJamJarPrizeValues[j,1].Update();
                             pTextJamJarPrizeValues[j,1].Draw();                            
                         }
                         else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_GAME_OVER )
                         {
-                            bonusJamJarsSprite[j,3].SetFadeLevel( ((float)fadeAmount)/255.0f );
+                            bonusJamJarsSprite[j,3].SetFadeLevel( fadeAmount/255.0f );
                             bonusJamJarsSprite[j,3].Draw();
                         }
                         else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_JAM_QUEEN )
                         {
-                            bonusJamJarsSprite[j,4].SetFadeLevel( ((float)fadeAmount)/255.0f );
+                            bonusJamJarsSprite[j,4].SetFadeLevel( fadeAmount/255.0f );
                             bonusJamJarsSprite[j,4].Draw();
                         }
                     }
@@ -2166,18 +2166,18 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_GAME_OVER )
                             {
-                                bonusJamJarsSprite[j,3].SetFadeLevel( ((float)fadeAmount)/255.0f );
+                                bonusJamJarsSprite[j,3].SetFadeLevel( fadeAmount/255.0f );
                                 bonusJamJarsSprite[j,3].Draw();
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_JAM_QUEEN )
                             {
-                                bonusJamJarsSprite[j,4].SetFadeLevel( ((float)fadeAmount)/255.0f );
+                                bonusJamJarsSprite[j,4].SetFadeLevel( fadeAmount/255.0f );
                                 bonusJamJarsSprite[j,4].Draw();
                             }
                         }
                         else
                         {
-                            bonusJamJarsSprite[j,0].SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                            bonusJamJarsSprite[j,0].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                             bonusJamJarsSprite[j,0].Draw();
 
                             if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_CREDITS )
@@ -2187,7 +2187,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                                 bonusGrayJamJarsTexture[1].DrawMid(rJamJarRects[j].Center());
 
                                 pTextJamJarPrizeValues[j,0].SetText((ALICE_JAM_CREDITS_PRIZE_MULTIPLIER*(m_iPaylinesBetCount*m_iBetPerLine)).ToString());
-                                pTextJamJarPrizeValues[j,0].SetFadeLevel( ((float)fadeAmount)/255.0f );
+                                pTextJamJarPrizeValues[j,0].SetFadeLevel( fadeAmount/255.0f );
                                 pTextJamJarPrizeValues[j,0].Update();
                                 pTextJamJarPrizeValues[j,0].Draw();  
                             }
@@ -2265,11 +2265,11 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                     fadeAmount = Mathf.Min(Mathf.Max(0, dwTimeDelta/4.0f), 255);
                 
                     bonusAlicePayoutScreenSprite.SetMidPosition(0.5f, 0.5f);
-                    bonusAlicePayoutScreenSprite.SetFadeLevel( ((float)fadeAmount)/255.0f );
+                    bonusAlicePayoutScreenSprite.SetFadeLevel( fadeAmount/255.0f );
                     bonusAlicePayoutScreenSprite.Draw();
 
                     pTextAwardPopupTotalWon.SetText(totalBonusCreditsWon.ToString());
-                    pTextAwardPopupTotalWon.SetFadeLevel( ((float)fadeAmount)/255.0f );
+                    pTextAwardPopupTotalWon.SetFadeLevel( fadeAmount/255.0f );
                     pTextAwardPopupTotalWon.Update();
                     pTextAwardPopupTotalWon.Draw();
                 }
@@ -2289,12 +2289,12 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                 boxArea.h = bonusProgressBar2Texture.GetHeight();
 
                 bonusProgressBar2Sprite.SetMidPosition(0.5025f, 0.10666667f);
-                bonusProgressBar2Sprite.SetFadeLevel( (255.0f-(float)fadeAmount)/255.0f );
+                bonusProgressBar2Sprite.SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                 bonusProgressBar2Sprite.Update();
                 bonusProgressBar2Sprite.Draw();
                 
                 bonusQueenMarkerSprite.SetMidPosition( (pQueenMarkerCoords[m_iQueenPosition].x + bonusQueenMarkerTexture.GetWidth()/2.0f), (pQueenMarkerCoords[m_iQueenPosition].y + bonusQueenMarkerTexture.GetHeight()/2.0f) );
-                bonusQueenMarkerSprite.SetFadeLevel( (255.0f-(float)fadeAmount)/255.0f );
+                bonusQueenMarkerSprite.SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                 bonusQueenMarkerSprite.Update();
                 bonusQueenMarkerSprite.Draw();
 
@@ -2356,7 +2356,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                             dwTimeDelta = (PhantomUtil.PhantomGetTimeMS() - lastUpdateTime);
                             fadeAmount = Mathf.Min(Mathf.Max(0, dwTimeDelta/3.0f), 255);       
                         
-                            bonusBoxesSprite[i,m_iCurrentBoxSize].SetFadeLevel( ((255.0f-(float)fadeAmount)/255.0f) );
+                            bonusBoxesSprite[i,m_iCurrentBoxSize].SetFadeLevel( ((255.0f-fadeAmount)/255.0f) );
                             bonusBoxesSprite[i,m_iCurrentBoxSize].Draw();
 
 
@@ -2365,13 +2365,13 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                             if( m_iBoxPrizeTypes[i] == 1 && m_iCurrentBoxSize < 2 )
                             {
                                 bonusPrizeDrinkMeSprite.SetMidPosition(bonusBoxesSprite[i,m_iCurrentBoxSize].GetMidPosition());
-                                bonusPrizeDrinkMeSprite.SetFadeLevel( ((float)fadeAmount/255.0f) );
+                                bonusPrizeDrinkMeSprite.SetFadeLevel( (fadeAmount/255.0f) );
                                 bonusPrizeDrinkMeSprite.Draw();
                             }
                             else if( m_iBoxPrizeTypes[i] == 2 && m_iCurrentBoxSize > 0 )
                             {
                                 bonusPrizeEatMeSprite.SetMidPosition(bonusBoxesSprite[i,m_iCurrentBoxSize].GetMidPosition());
-                                bonusPrizeEatMeSprite.SetFadeLevel( ((float)fadeAmount/255.0f) );
+                                bonusPrizeEatMeSprite.SetFadeLevel( (fadeAmount/255.0f) );
                                 bonusPrizeEatMeSprite.Draw();
                             }
 
@@ -2438,21 +2438,21 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                                 if( m_iBoxPrizeTypes[i] == ALICE_BONUS_PRIZE_DRINK_ME )
                                 {                            
                                     bonusPrizeDrinkMeSprite.SetMidPosition(350.0f/800.0f, 138.0f/600.0f);
-                                    bonusPrizeDrinkMeSprite.SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                                    bonusPrizeDrinkMeSprite.SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                                     bonusPrizeDrinkMeSprite.Draw();
 
                                     bonusPrizeValuesIncreaseSprite.SetMidPosition(290.0f/800.0f, 164.0f/600.0f);
-                                    bonusPrizeValuesIncreaseSprite.SetFadeLevel( ((float)(fadeAmount))/255.0f );
+                                    bonusPrizeValuesIncreaseSprite.SetFadeLevel( fadeAmount/255.0f );
                                     bonusPrizeValuesIncreaseSprite.Draw();
                                 }
                                 else if( m_iBoxPrizeTypes[i] == ALICE_BONUS_PRIZE_EAT_ME )
                                 {
                                     bonusPrizeEatMeSprite.SetMidPosition(350.0f/800.0f, 138.0f/600.0f);
-                                    bonusPrizeEatMeSprite.SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                                    bonusPrizeEatMeSprite.SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                                     bonusPrizeEatMeSprite.Draw();
 
                                     bonusPrizeValuesDecreaseSprite.SetMidPosition(290.0f/800.0f, 164.0f/600.0f);
-                                    bonusPrizeValuesDecreaseSprite.SetFadeLevel( ((float)(fadeAmount))/255.0f );
+                                    bonusPrizeValuesDecreaseSprite.SetFadeLevel( fadeAmount/255.0f );
                                     bonusPrizeValuesDecreaseSprite.Draw();
                                 }
                             }
@@ -2475,13 +2475,13 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                                 if( m_iBoxPrizeTypes[i] == ALICE_BONUS_PRIZE_DRINK_ME )
                                 {
                                     bonusPrizeValuesIncreaseSprite.SetMidPosition(x/800.0f, y/600.0f);
-                                    bonusPrizeValuesIncreaseSprite.SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                                    bonusPrizeValuesIncreaseSprite.SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                                     bonusPrizeValuesIncreaseSprite.Draw();
                                 }
                                 else if( m_iBoxPrizeTypes[i] == ALICE_BONUS_PRIZE_EAT_ME )
                                 {
                                     bonusPrizeValuesDecreaseSprite.SetMidPosition(x/800.0f, y/600.0f);
-                                    bonusPrizeValuesDecreaseSprite.SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                                    bonusPrizeValuesDecreaseSprite.SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                                     bonusPrizeValuesDecreaseSprite.Draw();
                                 }
                             }
@@ -2502,19 +2502,19 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                     dwTimeDelta = PhantomUtil.PhantomGetTimeMS() - lastUpdateTime;
                     fadeAmount = Mathf.Min(Mathf.Max(0, dwTimeDelta/3.0f), 255);       
             
-                    bonusPrizeBannerSprite.SetFadeLevel( (((float)fadeAmount)/255.0f) );
+                    bonusPrizeBannerSprite.SetFadeLevel( (fadeAmount/255.0f) );
                     bonusPrizeBannerSprite.Update();
                     bonusPrizeBannerSprite.Draw();
 
                     // The banner shows the scaled prize as a float string; for example, 750 x 0.5
                     // shows 375.
                     pTextPickedBoxPrizeValue.SetText( (m_iBoxPrizeValues[m_iSelectedBox]*m_fBoxSizeModifiers[m_iCurrentBoxSize] ).ToString() );
-                    pTextPickedBoxPrizeValue.SetFadeLevel( ((float)fadeAmount/255.0f) );
+                    pTextPickedBoxPrizeValue.SetFadeLevel( (fadeAmount/255.0f) );
                     pTextPickedBoxPrizeValue.Update();
                     pTextPickedBoxPrizeValue.Draw();
                     
                     // The advance value 1..5 selects sprite 0..4.
-                    bonusAdvanceSprite[m_iBoxQueenAdvancementValues[m_iSelectedBox]-1].SetFadeLevel( ((float)fadeAmount/255.0f) );
+                    bonusAdvanceSprite[m_iBoxQueenAdvancementValues[m_iSelectedBox]-1].SetFadeLevel( (fadeAmount/255.0f) );
                     bonusAdvanceSprite[m_iBoxQueenAdvancementValues[m_iSelectedBox]-1].Draw();
                 }
                 else if( m_eSubGameState == AliceStates.BONUS_ADVANCING_QUEEN_MARKER )
@@ -2587,22 +2587,22 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                     boxArea.h = bonusProgressBarTexture.GetHeight();
                 
                     bonusProgressBar2Sprite.SetMidPosition(0.5025f, 0.10666667f);
-                    bonusProgressBar2Sprite.SetFadeLevel((((float)fadeAmount))/255.0f );
+                    bonusProgressBar2Sprite.SetFadeLevel(fadeAmount/255.0f );
                     bonusProgressBar2Sprite.Update();
                     bonusProgressBar2Sprite.Draw();
                     
                     bonusQueenMarkerSprite.SetMidPosition( (pQueenMarkerCoords[m_iQueenPosition].x + bonusQueenMarkerTexture.GetWidth()/2.0f), (pQueenMarkerCoords[m_iQueenPosition].y + bonusQueenMarkerTexture.GetHeight()/2.0f) );
-                    bonusQueenMarkerSprite.SetFadeLevel( (((float)fadeAmount))/255.0f );
+                    bonusQueenMarkerSprite.SetFadeLevel( fadeAmount/255.0f );
                     bonusQueenMarkerSprite.Update();
                     bonusQueenMarkerSprite.Draw();
 
                     pTextInAJamTotalBonus.SetText(totalBonusCreditsWon.ToString());
-                    pTextInAJamTotalBonus.SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                    pTextInAJamTotalBonus.SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                     pTextInAJamTotalBonus.Update();
                     pTextInAJamTotalBonus.Draw();                
                                 
                     pTextBonusGameTotalBonus.SetText(totalBonusCreditsWon.ToString());
-                    pTextBonusGameTotalBonus.SetFadeLevel( ((float)fadeAmount)/255.0f );
+                    pTextBonusGameTotalBonus.SetFadeLevel( fadeAmount/255.0f );
                     pTextBonusGameTotalBonus.Update();
                     pTextBonusGameTotalBonus.Draw();
                 }
@@ -2622,24 +2622,24 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                             if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_CREDITS )
                             {
                                 bonusJamJarsSprite[j,2].SetMidPosition(rJamJarRects[j].Center());
-                                bonusJamJarsSprite[j,2].SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                                bonusJamJarsSprite[j,2].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                                 bonusJamJarsSprite[j,2].Draw();
 
                                 pTextJamJarPrizeValues[j,1].SetText((ALICE_JAM_CREDITS_PRIZE_MULTIPLIER*(m_iPaylinesBetCount*m_iBetPerLine)).ToString());
-                                pTextJamJarPrizeValues[j,1].SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                                pTextJamJarPrizeValues[j,1].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                                 pTextJamJarPrizeValues[j,1].Update();
                                 pTextJamJarPrizeValues[j,1].Draw();                            
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_GAME_OVER )
                             {
                                 bonusJamJarsSprite[j,3].SetMidPosition(rJamJarRects[j].Center());
-                                bonusJamJarsSprite[j,3].SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                                bonusJamJarsSprite[j,3].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                                 bonusJamJarsSprite[j,3].Draw();
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_JAM_QUEEN )
                             {
                                 bonusJamJarsSprite[j,4].SetMidPosition(rJamJarRects[j].Center());
-                                bonusJamJarsSprite[j,4].SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                                bonusJamJarsSprite[j,4].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                                 bonusJamJarsSprite[j,4].Draw();
                             }
                         }
@@ -2650,7 +2650,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                                 bonusGrayJamJarsTexture[1].DrawMid(rJamJarRects[j].Center());
 
                                 pTextJamJarPrizeValues[j,0].SetText((ALICE_JAM_CREDITS_PRIZE_MULTIPLIER*(m_iPaylinesBetCount*m_iBetPerLine)).ToString());
-                                pTextJamJarPrizeValues[j,0].SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                                pTextJamJarPrizeValues[j,0].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                                 pTextJamJarPrizeValues[j,0].Update();
                                 pTextJamJarPrizeValues[j,0].Draw();  
                             }
@@ -2666,12 +2666,12 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                     }
 
                     pTextInAJamTotalBonus.SetText(totalBonusCreditsWon.ToString());
-                    pTextInAJamTotalBonus.SetFadeLevel( ((float)fadeAmount)/255.0f );
+                    pTextInAJamTotalBonus.SetFadeLevel( fadeAmount/255.0f );
                     pTextInAJamTotalBonus.Update();
                     pTextInAJamTotalBonus.Draw();   
 
                     pTextBonusGameTotalBonus.SetText(totalBonusCreditsWon.ToString());
-                    pTextBonusGameTotalBonus.SetFadeLevel( (255.0f-((float)fadeAmount))/255.0f );
+                    pTextBonusGameTotalBonus.SetFadeLevel( (255.0f-fadeAmount)/255.0f );
                     pTextBonusGameTotalBonus.Update();
                     pTextBonusGameTotalBonus.Draw();                
                 }
