@@ -172,7 +172,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
     //- Bonus SOUNDS -----------------
     protected PhantomSample bonusMusic;
-    protected PhantomSample[] m_pSampleBonusTriggers = new PhantomSample[5];
+    protected PhantomSample[] m_pSampleBonusTriggers = new PhantomSample[ALICE_NUMBER_OF_BONUS_TRIGGERS];
     protected PhantomSample pSample_BonusPrizesGrow;
     protected PhantomSample pSample_BonusPrizesShrink;
     protected PhantomSample pSample_BonusQueenMove;
@@ -660,11 +660,11 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
         // Jam Jars
 
-        bonusJamJarsTexture[0] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 195.0f/1024, 2.0f/1024, 191.0f/1024, 290.0f/1024 ));
-        bonusJamJarsTexture[1] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 195.0f/1024, 294.0f/1024, 191.0f/1024, 290.0f/1024 ));
-        bonusJamJarsTexture[2] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 581.0f/1024, 2.0f/1024,  191.0f/1024, 290.0f/1024 ));
-        bonusJamJarsTexture[3] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 2.0f/1024,   2.0f/1024,  191.0f/1024, 290.0f/1024 ));
-        bonusJamJarsTexture[4] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 2.0f/1024,   294.0f/1024, 191.0f/1024, 290.0f/1024 ));
+        bonusJamJarsTexture[ALICE_BONUS_JAM_NORMAL] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 195.0f/1024, 2.0f/1024, 191.0f/1024, 290.0f/1024 ));
+        bonusJamJarsTexture[ALICE_BONUS_JAM_MO] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 195.0f/1024, 294.0f/1024, 191.0f/1024, 290.0f/1024 ));
+        bonusJamJarsTexture[ALICE_BONUS_JAM_BLANK] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 581.0f/1024, 2.0f/1024,  191.0f/1024, 290.0f/1024 ));
+        bonusJamJarsTexture[ALICE_BONUS_JAM_BONUS_OVER] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 2.0f/1024,   2.0f/1024,  191.0f/1024, 290.0f/1024 ));
+        bonusJamJarsTexture[ALICE_BONUS_JAM_JAM_QUEEN] = new PhantomTexture(GfxBonusAssets1, 191.0f/1024, 290.0f/768, new PhantomRect( 2.0f/1024,   294.0f/1024, 191.0f/1024, 290.0f/1024 ));
 
         for( i = 0; i < 5; ++i )
         {
@@ -2114,22 +2114,20 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                 
                     if( m_eSubGameState == AliceStates.BONUS_WAITING_FOR_JAM_SELECTION && rJamJarRects[j].Contains(mouseCoords) )
                     {                  
-                        // Sprite column 1 is the hover art. Columns 2, 3 and 4 are the credit,
-                        // game-over and jam-queen reveals, and column 0 is the closed jar.
-                        bonusJamJarsSprite[j,1].Draw();
+                        bonusJamJarsSprite[j,ALICE_BONUS_JAM_MO].Draw();
                     }
                     else if( m_eSubGameState == AliceStates.BONUS_REVEALING_SELECTED_JAM && j == m_iSelectedJamJar )
                     {
                         dwTimeDelta = (PhantomUtil.PhantomGetTimeMS() - lastUpdateTime);
                         fadeAmount = Mathf.Min(Mathf.Max(0, dwTimeDelta/4.0f), 255);
                 
-                        bonusJamJarsSprite[j,1].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
-                        bonusJamJarsSprite[j,1].Draw();
+                        bonusJamJarsSprite[j,ALICE_BONUS_JAM_MO].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
+                        bonusJamJarsSprite[j,ALICE_BONUS_JAM_MO].Draw();
 
                         if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_CREDITS )
                         {
-                            bonusJamJarsSprite[j,2].SetFadeLevel( fadeAmount/255.0f );
-                            bonusJamJarsSprite[j,2].Draw();
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_BLANK].SetFadeLevel( fadeAmount/255.0f );
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_BLANK].Draw();
 
                             pTextJamJarPrizeValues[j,1].SetText((ALICE_JAM_CREDITS_PRIZE_MULTIPLIER*(m_iPaylinesBetCount*m_iBetPerLine)).ToString());
                             pTextJamJarPrizeValues[j,1].SetFadeLevel( fadeAmount/255.0f );
@@ -2138,13 +2136,13 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                         }
                         else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_GAME_OVER )
                         {
-                            bonusJamJarsSprite[j,3].SetFadeLevel( fadeAmount/255.0f );
-                            bonusJamJarsSprite[j,3].Draw();
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_BONUS_OVER].SetFadeLevel( fadeAmount/255.0f );
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_BONUS_OVER].Draw();
                         }
                         else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_JAM_QUEEN )
                         {
-                            bonusJamJarsSprite[j,4].SetFadeLevel( fadeAmount/255.0f );
-                            bonusJamJarsSprite[j,4].Draw();
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_JAM_QUEEN].SetFadeLevel( fadeAmount/255.0f );
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_JAM_QUEEN].Draw();
                         }
                     }
                     else if( m_eSubGameState == AliceStates.BONUS_SHOWING_UNSELECTED_JAMS )
@@ -2156,8 +2154,8 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                         {
                             if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_CREDITS )
                             {
-                                bonusJamJarsSprite[j,2].SetFadeLevel(1.0f);
-                                bonusJamJarsSprite[j,2].Draw();
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BLANK].SetFadeLevel(1.0f);
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BLANK].Draw();
 
                                 pTextJamJarPrizeValues[j,1].SetText((ALICE_JAM_CREDITS_PRIZE_MULTIPLIER*(m_iPaylinesBetCount*m_iBetPerLine)).ToString());
                                 pTextJamJarPrizeValues[j,1].SetFadeLevel( 1.0f );
@@ -2166,19 +2164,19 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_GAME_OVER )
                             {
-                                bonusJamJarsSprite[j,3].SetFadeLevel( fadeAmount/255.0f );
-                                bonusJamJarsSprite[j,3].Draw();
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BONUS_OVER].SetFadeLevel( fadeAmount/255.0f );
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BONUS_OVER].Draw();
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_JAM_QUEEN )
                             {
-                                bonusJamJarsSprite[j,4].SetFadeLevel( fadeAmount/255.0f );
-                                bonusJamJarsSprite[j,4].Draw();
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_JAM_QUEEN].SetFadeLevel( fadeAmount/255.0f );
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_JAM_QUEEN].Draw();
                             }
                         }
                         else
                         {
-                            bonusJamJarsSprite[j,0].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
-                            bonusJamJarsSprite[j,0].Draw();
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_NORMAL].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_NORMAL].Draw();
 
                             if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_CREDITS )
                             {
@@ -2207,8 +2205,8 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                         {
                             if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_CREDITS )
                             {
-                                bonusJamJarsSprite[j,2].SetFadeLevel(1.0f);
-                                bonusJamJarsSprite[j,2].Draw();
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BLANK].SetFadeLevel(1.0f);
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BLANK].Draw();
 
                                 pTextJamJarPrizeValues[j,1].SetText((ALICE_JAM_CREDITS_PRIZE_MULTIPLIER*(m_iPaylinesBetCount*m_iBetPerLine)).ToString());
                                 pTextJamJarPrizeValues[j,1].SetFadeLevel( 1.0f );
@@ -2217,17 +2215,17 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_GAME_OVER )
                             {
-                                bonusJamJarsTexture[3].DrawMid(rJamJarRects[j].Center());
+                                bonusJamJarsTexture[ALICE_BONUS_JAM_BONUS_OVER].DrawMid(rJamJarRects[j].Center());
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_JAM_QUEEN )
                             {
-                                bonusJamJarsTexture[4].DrawMid(rJamJarRects[j].Center());
+                                bonusJamJarsTexture[ALICE_BONUS_JAM_JAM_QUEEN].DrawMid(rJamJarRects[j].Center());
                             }
                         }
                         else
                         {
-                            bonusJamJarsSprite[j,0].SetFadeLevel(1.0f);
-                            bonusJamJarsSprite[j,0].Draw();
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_NORMAL].SetFadeLevel(1.0f);
+                            bonusJamJarsSprite[j,ALICE_BONUS_JAM_NORMAL].Draw();
 
                             if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_CREDITS )
                             {
@@ -2250,7 +2248,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                     }
                     else
                     {
-                        bonusJamJarsTexture[0].DrawMid(rJamJarRects[j].Center());
+                        bonusJamJarsTexture[ALICE_BONUS_JAM_NORMAL].DrawMid(rJamJarRects[j].Center());
                     }
                      
                 }
@@ -2303,7 +2301,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
                 for( j = 0; j < 3; ++j )
                 {
-                    bonusJamJarsTexture[0].DrawMid(rJamJarRects[j].Center());
+                    bonusJamJarsTexture[ALICE_BONUS_JAM_NORMAL].DrawMid(rJamJarRects[j].Center());
                 }
                 
                 pTextBonusGameTotalBonus.SetText(totalBonusCreditsWon.ToString());
@@ -2360,15 +2358,14 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                             bonusBoxesSprite[i,m_iCurrentBoxSize].Draw();
 
 
-                            // Prize types 1 and 2 are Drink Me and Eat Me. The icon is drawn only
-                            // when the size can change.
-                            if( m_iBoxPrizeTypes[i] == 1 && m_iCurrentBoxSize < 2 )
+                            // The Drink Me or Eat Me icon is drawn only when the size can change.
+                            if( m_iBoxPrizeTypes[i] == ALICE_BONUS_PRIZE_DRINK_ME && m_iCurrentBoxSize < 2 )
                             {
                                 bonusPrizeDrinkMeSprite.SetMidPosition(bonusBoxesSprite[i,m_iCurrentBoxSize].GetMidPosition());
                                 bonusPrizeDrinkMeSprite.SetFadeLevel( (fadeAmount/255.0f) );
                                 bonusPrizeDrinkMeSprite.Draw();
                             }
-                            else if( m_iBoxPrizeTypes[i] == 2 && m_iCurrentBoxSize > 0 )
+                            else if( m_iBoxPrizeTypes[i] == ALICE_BONUS_PRIZE_EAT_ME && m_iCurrentBoxSize > 0 )
                             {
                                 bonusPrizeEatMeSprite.SetMidPosition(bonusBoxesSprite[i,m_iCurrentBoxSize].GetMidPosition());
                                 bonusPrizeEatMeSprite.SetFadeLevel( (fadeAmount/255.0f) );
@@ -2385,13 +2382,13 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                         }
                         else if( i == m_iSelectedBox && m_eSubGameState == AliceStates.BONUS_ADVANCING_QUEEN_MARKER )
                         {
-                            if( m_iBoxPrizeTypes[i] == 1 && m_iCurrentBoxSize < 2 )
+                            if( m_iBoxPrizeTypes[i] == ALICE_BONUS_PRIZE_DRINK_ME && m_iCurrentBoxSize < 2 )
                             {
                                 bonusPrizeDrinkMeSprite.SetMidPosition(bonusBoxesSprite[i,m_iCurrentBoxSize].GetMidPosition());
                                 bonusPrizeDrinkMeSprite.SetFadeLevel( 1.0f );
                                 bonusPrizeDrinkMeSprite.Draw();
                             }
-                            else if( m_iBoxPrizeTypes[i] == 2 && m_iCurrentBoxSize > 0 )
+                            else if( m_iBoxPrizeTypes[i] == ALICE_BONUS_PRIZE_EAT_ME && m_iCurrentBoxSize > 0 )
                             {
                                 bonusPrizeEatMeSprite.SetMidPosition(bonusBoxesSprite[i,m_iCurrentBoxSize].GetMidPosition());
                                 bonusPrizeEatMeSprite.SetFadeLevel( 1.0f );
@@ -2621,9 +2618,9 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                         {
                             if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_CREDITS )
                             {
-                                bonusJamJarsSprite[j,2].SetMidPosition(rJamJarRects[j].Center());
-                                bonusJamJarsSprite[j,2].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
-                                bonusJamJarsSprite[j,2].Draw();
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BLANK].SetMidPosition(rJamJarRects[j].Center());
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BLANK].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BLANK].Draw();
 
                                 pTextJamJarPrizeValues[j,1].SetText((ALICE_JAM_CREDITS_PRIZE_MULTIPLIER*(m_iPaylinesBetCount*m_iBetPerLine)).ToString());
                                 pTextJamJarPrizeValues[j,1].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
@@ -2632,15 +2629,15 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_GAME_OVER )
                             {
-                                bonusJamJarsSprite[j,3].SetMidPosition(rJamJarRects[j].Center());
-                                bonusJamJarsSprite[j,3].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
-                                bonusJamJarsSprite[j,3].Draw();
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BONUS_OVER].SetMidPosition(rJamJarRects[j].Center());
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BONUS_OVER].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_BONUS_OVER].Draw();
                             }
                             else if( m_iJamJarPrizeTypes[j] == ALICE_JAM_PRIZE_JAM_QUEEN )
                             {
-                                bonusJamJarsSprite[j,4].SetMidPosition(rJamJarRects[j].Center());
-                                bonusJamJarsSprite[j,4].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
-                                bonusJamJarsSprite[j,4].Draw();
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_JAM_QUEEN].SetMidPosition(rJamJarRects[j].Center());
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_JAM_QUEEN].SetFadeLevel( (255.0f-fadeAmount)/255.0f );
+                                bonusJamJarsSprite[j,ALICE_BONUS_JAM_JAM_QUEEN].Draw();
                             }
                         }
                         else
