@@ -622,14 +622,13 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
         
         // Box rows follow the layout in InitBonusCoords. Boxes 0..6 are the back row (y 371) and
         // use art set 2 (79x89 px). Boxes 7..13 are the middle row and use set 1 (87x99). Boxes
-        // 14..20 are the front row and use set 0 (97x109). ALICE_SYMBOL_COUNT is 14 and serves
-        // here only as the middle/front boundary.
+        // 14..20 are the front row and use set 0 (97x109).
         for( i = 0; i < 21; ++i )
         {
             // Determine what size-box to use ( index )            
             int index = 0;
 
-            if( i < ALICE_SYMBOL_COUNT )
+            if( i < 14 )
             {
                 index = 1;
             }
@@ -1119,8 +1118,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
     public override string GetEncouragementText()
     {
         // Random.Range(0, 13) returns 0..12, so only the thirteen filled entries are ever read.
-        // ALICE_SYMBOL_WILD serves here only as the bound.
-        int indexOfEncourage = UnityEngine.Random.Range(0, ALICE_SYMBOL_WILD);
+        int indexOfEncourage = UnityEngine.Random.Range(0, 13);
 
         string[] encouragementText = new string[14];
         encouragementText[0] = "Good Luck";
@@ -1981,27 +1979,27 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
                             m_bInAJam = false;
 
-                            int[] forwardLimitArray = new int[ALICE_SYMBOL_COUNT];
-                            forwardLimitArray[ALICE_SYMBOL_CATERPILLAR] = 2;
-                            forwardLimitArray[ALICE_SYMBOL_ALICE] = 2;
-                            forwardLimitArray[ALICE_SYMBOL_DUCHESS] = 3;
-                            forwardLimitArray[ALICE_SYMBOL_GAURD] = 3;
-                            forwardLimitArray[ALICE_SYMBOL_MADHATTER] = 3;
-                            forwardLimitArray[ALICE_SYMBOL_TWEEDLEDEE] = 4;
-                            forwardLimitArray[ALICE_SYMBOL_TWEEDLEDUM] = 4;
-                            forwardLimitArray[ALICE_SYMBOL_WHITE_RABBIT] = 4;
-                            forwardLimitArray[ALICE_SYMBOL_SCATTER] = 5;
-                            forwardLimitArray[ALICE_SYMBOL_BONUS] = 5;
-                            forwardLimitArray[ALICE_SYMBOL_FREE_SPINS] = 5;
-                            forwardLimitArray[ALICE_SYMBOL_EAT_ME] = 6;
-                            forwardLimitArray[ALICE_SYMBOL_DRINK_ME] = 7;
-                            forwardLimitArray[ALICE_SYMBOL_WILD] = 8;
+                            int[] queenStepBackPossibilities = new int[14];
+                            queenStepBackPossibilities[0] = 2;
+                            queenStepBackPossibilities[1] = 2;
+                            queenStepBackPossibilities[2] = 3;
+                            queenStepBackPossibilities[3] = 3;
+                            queenStepBackPossibilities[4] = 3;
+                            queenStepBackPossibilities[5] = 4;
+                            queenStepBackPossibilities[6] = 4;
+                            queenStepBackPossibilities[7] = 4;
+                            queenStepBackPossibilities[8] = 5;
+                            queenStepBackPossibilities[9] = 5;
+                            queenStepBackPossibilities[10] = 5;
+                            queenStepBackPossibilities[11] = 6;
+                            queenStepBackPossibilities[12] = 7;
+                            queenStepBackPossibilities[13] = 8;
 
                             // This state is only reached from position 29, so a step back of 2..8
                             // leaves the marker at 21..27. The index is uniform over 0..13. That
                             // gives a step back of 2 in 2 of 14 draws, 3, 4 or 5 in 3 of 14 each,
                             // and 6, 7 or 8 in 1 of 14 each.
-                            m_iQueenPosition -= forwardLimitArray[UnityEngine.Random.Range(0, ALICE_SYMBOL_COUNT)];
+                            m_iQueenPosition -= queenStepBackPossibilities[UnityEngine.Random.Range(0, 14)];
                             m_iSelectedBox = -1;
                             // New boxes are dealt for the next run at the path. m_iCurrentBoxSize
                             // and totalBonusCreditsWon carry over unchanged.
@@ -2338,7 +2336,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
                     {
                         currentBoxType = 2;
                     }
-                    else if(i < ALICE_SYMBOL_COUNT )
+                    else if(i < 14 )
                     {
                         currentBoxType = 1;
                     }
@@ -2542,7 +2540,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
                         currentBoxType = 0;
 
-                        if(m_iCurrentBoxMO < ALICE_SYMBOL_COUNT )
+                        if(m_iCurrentBoxMO < 14 )
                         {
                             currentBoxType = 1;
                         }
@@ -2781,7 +2779,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
             // Nine of the 14 weights are 2, three are 4 and two are 6. At 125 per spin a box
             // therefore holds 250 (9/14), 500 (3/14) or 750 (2/14). Even weights keep a half-size
             // payout a whole number.
-            m_iBoxPrizeValues[i] = weights[UnityEngine.Random.Range(0, ALICE_SYMBOL_COUNT)]*(m_iPaylinesBetCount*m_iBetPerLine);
+            m_iBoxPrizeValues[i] = weights[UnityEngine.Random.Range(0, 14)]*(m_iPaylinesBetCount*m_iBetPerLine);
             m_iBoxPrizeTypes[i] = -1;
         }
 
@@ -2985,7 +2983,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
             if( m_iAliceWildSize == 1 )
             {
-                numberOfTiles = ALICE_SYMBOL_COUNT;
+                numberOfTiles = 14;
             }
 
             int currentTile = 0;
