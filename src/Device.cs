@@ -17,11 +17,7 @@ public class Device
 	/// </summary>
 	public static bool hasNetworkConnection ()
 	{
-		bool connected = false;
-		if (iPhoneSettings.internetReachability != iPhoneNetworkReachability.NotReachable) {
-			connected = true;
-		}
-		return connected;
+		return iPhoneSettings.internetReachability != iPhoneNetworkReachability.NotReachable;
 	}
 
 	public static void launchGameOrStore (TournamentListing tl) {
