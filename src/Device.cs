@@ -48,17 +48,17 @@ public class Device
     public static void launchGameOrStore (SlotListing listing, bool autoRun, ulong tournamentId) {
 		AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject playerObject = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
-        bool installed = playerObject.Call<bool>("packageIsInstalled", activity, listing.androidPackage);
+		AndroidJavaObject unityUtils = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
+        bool installed = unityUtils.Call<bool>("packageIsInstalled", activity, listing.androidPackage);
 		if (installed) {
             // launching via intent doesn't support long data - cast it as an int
             int tId = (int)tournamentId;
-            playerObject.Call("launchActivity", activity, listing.androidPackage, autoRun, tId);
+            unityUtils.Call("launchActivity", activity, listing.androidPackage, autoRun, tId);
 		} else {
 			if(GameData.AMAZON_BUILD) {
-				playerObject.Call("launchAmazonMarket", activity, listing.androidPackage);
+				unityUtils.Call("launchAmazonMarket", activity, listing.androidPackage);
 			} else {
-				playerObject.Call("launchMarket", activity, listing.androidPackage);
+				unityUtils.Call("launchMarket", activity, listing.androidPackage);
 			}
 		}
 	}
@@ -66,8 +66,8 @@ public class Device
     public static bool consumeAutoRunFlag () {
         AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject playerObject = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
-        return playerObject.Call<bool>("consumeAutoRunFlag", activity);
+        AndroidJavaObject unityUtils = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
+        return unityUtils.Call<bool>("consumeAutoRunFlag", activity);
     }
 
     /// <summary>
@@ -76,15 +76,15 @@ public class Device
     public static int consumeAutoTournamentId () {
         AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject playerObject = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
-        return playerObject.Call<int>("consumeAutoTournamentId", activity);
+        AndroidJavaObject unityUtils = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
+        return unityUtils.Call<int>("consumeAutoTournamentId", activity);
     }
 
 	public static void showAd () {
 		AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject playerObject = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
-		playerObject.Call("showAd", activity);
+		AndroidJavaObject unityUtils = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
+		unityUtils.Call("showAd", activity);
 	}
 
 	/// <summary>
@@ -93,19 +93,19 @@ public class Device
 	public static void launchAppReview () {
 		AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject playerObject = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
+		AndroidJavaObject unityUtils = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
 		if(GameData.AMAZON_BUILD) {
-			playerObject.Call("launchAmazonMarket", activity, GameData.package);
+			unityUtils.Call("launchAmazonMarket", activity, GameData.package);
 		} else {
-			playerObject.Call("launchMarket", activity, GameData.package);
+			unityUtils.Call("launchMarket", activity, GameData.package);
 		}
 	}
 
 	public static string getFilePath (string filename) {
 		AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject playerObject = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
-		return playerObject.CallStatic<string>("getFilePath", activity, filename);
+		AndroidJavaObject unityUtils = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
+		return unityUtils.CallStatic<string>("getFilePath", activity, filename);
 	}
 
 	/// <summary>
@@ -114,8 +114,8 @@ public class Device
 	public static void makeFilePath (string path) {
 		AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaObject playerObject = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
-		playerObject.CallStatic<int>("makeFilePath", path);
+		AndroidJavaObject unityUtils = new AndroidJavaObject("com.pelreto.AndroidUnityUtils.AndroidUnityUtils");
+		unityUtils.CallStatic<int>("makeFilePath", path);
 	}
 
 	public static void writeBytesToFile (string filename, byte[] data) {
