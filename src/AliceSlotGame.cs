@@ -231,7 +231,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
     /// <summary>
     /// Indexed as [reel, row] with 0-based rows.
     /// </summary>
-    protected bool[,] m_bSymbolHasTurnedWild = new bool[5,3];
+    protected bool[,] m_bSymbolHasTurnedWild = new bool[NUMBER_OF_REELS,3];
     
     //------------------------------
     // I N I T I A L I Z A T I O N  -
@@ -291,7 +291,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
         m_iNumberOfSmallPaySounds = ALICE_NUMBER_OF_SMALL_PAY_SOUNDS;
         m_iNumberOfNormalPayCounterLoops = ALICE_NUMBER_OF_COUNTER_LOOPS;
 
-        for( int r = 0; r < 5; ++r )
+        for( int r = 0; r < NUMBER_OF_REELS; ++r )
         {
             for( int c = 0; c < 3; ++c )
             {
@@ -1280,7 +1280,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
                 //- Locate Paylines with white dots
 
-                for( int r = 0; r < 5; ++r )
+                for( int r = 0; r < NUMBER_OF_REELS; ++r )
                 {
                     // Slot rows are 1-based here, while m_bSymbolHasTurnedWild uses 0-based rows.
                     for( int c = 1; c <= SlotUtilityFunctions.GetSlotRowCount(m_eSlotType); ++c )
@@ -1315,7 +1315,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
             beShrinkingAlice.line.AddWinningSymbol( ALICE_SYMBOL_EAT_ME );
 
-            for( int r = 0; r < 5; ++r )
+            for( int r = 0; r < NUMBER_OF_REELS; ++r )
             {
                 for( int c = 1; c <= SlotUtilityFunctions.GetSlotRowCount(m_eSlotType); ++c )
                 {
@@ -1346,7 +1346,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
             beGrowingAlice.line.AddWinningSymbol( ALICE_SYMBOL_DRINK_ME );
 
-            for( int r = 0; r < 5; ++r )
+            for( int r = 0; r < NUMBER_OF_REELS; ++r )
             {
                 for( int c = 1; c <= SlotUtilityFunctions.GetSlotRowCount(m_eSlotType); ++c )
                 {
@@ -1380,7 +1380,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
 
             //- Locate Paylines with white dots
 
-            for( int r = 0; r < 5; ++r )
+            for( int r = 0; r < NUMBER_OF_REELS; ++r )
             {
                 for( int c = 1; c <= SlotUtilityFunctions.GetSlotRowCount(m_eSlotType); ++c )
                 {
@@ -2861,9 +2861,9 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
         // Free spins always start with a size-1, two-cell wild on a random reel and row.
         m_iAliceWildSize = 1;
         m_iCurrentAliceRow = UnityEngine.Random.Range(0, 3);
-        m_iCurrentAliceReel = UnityEngine.Random.Range(0, 5); 
+        m_iCurrentAliceReel = UnityEngine.Random.Range(0, NUMBER_OF_REELS); 
 
-        for( int r = 0; r < 5; ++r )
+        for( int r = 0; r < NUMBER_OF_REELS; ++r )
         {
             for( int c = 0; c < 3; ++c )
             {
@@ -2899,7 +2899,7 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
         m_iAliceWildSize = 1;
         
         // Clearing the flags stops GetSymbolImageIndex from showing wild cells after free spins.
-        for( int r = 0; r < 5; ++r )
+        for( int r = 0; r < NUMBER_OF_REELS; ++r )
         {
             for( int c = 0; c < 3; ++c )
             {
@@ -3004,10 +3004,10 @@ public class AliceSlotGame : PhantomFiveReelSlotGame
     {
         // Picks reel 0..4 and row 0..2; the int overload of Random.Range excludes its upper bound.
         m_iCurrentAliceRow = UnityEngine.Random.Range(0, 3);
-        m_iCurrentAliceReel = UnityEngine.Random.Range(0, 5);
+        m_iCurrentAliceReel = UnityEngine.Random.Range(0, NUMBER_OF_REELS);
 
         // The cells follow the size the wild carries over: size 2 takes the whole reel.
-        for (int r = 0; r < 5; ++r)
+        for (int r = 0; r < NUMBER_OF_REELS; ++r)
         {
             for (int c = 0; c < 3; ++c)
             {
